@@ -10,7 +10,7 @@ namespace Quavara.Models.Models
 	/// </summary>
 	public class DataModel : IData, INotifyPropertyChanged
 	{
-		public DataModel(int index, string inputName, string outputName, string value, ValueTypes valueType, string unit, string comment, string group, ModuleType module, CategoryType? categoryType = null, bool? required = false) 
+		public DataModel(int index, string inputName, string outputName, string value, ValueTypes valueType, string unit, string comment, string group, ModuleType module, CategoryType? categoryType = null, bool? required = false, bool IsNonCoreData = false) 
 		{
 			Index = index;
 			InputName = inputName;
@@ -23,6 +23,7 @@ namespace Quavara.Models.Models
 			Module = module;
 			Category = categoryType;
 			Required = required;
+			this.IsNonCoreData = IsNonCoreData;
 		}
 
 		public int Index { get; set; }
@@ -51,6 +52,7 @@ namespace Quavara.Models.Models
 		public CategoryType? Category { get; set; }
 		public ModuleType Module { get; set; }
 		public bool? Required { get; set; }
+		public bool IsNonCoreData { get; set; }
 
 		public event PropertyChangedEventHandler PropertyChanged;
 

@@ -1,0 +1,9 @@
+namespace Quavara.Models.Interface
+{
+	/// <summary>
+	/// Marker for an input row (DataModel).
+	/// </summary>
+	public interface IData
+	{
+	}
+}
