@@ -36,7 +36,7 @@ namespace Quavara.Export.Reporting
 
                 return ms.ToArray();
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 // The exception is logged and then rethrown with its original stack, so callers
                 // still see the failure.
@@ -372,7 +372,7 @@ namespace Quavara.Export.Reporting
 
         private IXLWorksheet GetWorksheet(XLWorkbook wb, string name)
         {
-            return wb.Worksheet(name) ?? throw new Exception($"Could not find worksheet named '{name}'");
+            return wb.Worksheet(name) ?? throw new System.Exception($"Could not find worksheet named '{name}'");
         }
     }
 
