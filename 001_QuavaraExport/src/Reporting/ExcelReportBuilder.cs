@@ -19,8 +19,10 @@ namespace Quavara.Export.Reporting
             try
             {
                 // wb.Save() writes back into this stream, so ms.ToArray() afterwards returns the
-                // filled workbook rather than the untouched template.
-                using var ms = new MemoryStream(Template);
+                // filled workbook rather than the untouched template. The stream is expandable, as
+                // the filled workbook is larger than the template.
+                using var ms = new MemoryStream();
+                ms.Write(Template);
                 using var wb = new XLWorkbook(ms);
                 AddSiteData(wb, site);
                 // Every key used here must be present in the dictionaries, or the indexer throws
