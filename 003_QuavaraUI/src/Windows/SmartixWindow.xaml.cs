@@ -73,6 +73,7 @@ public partial class SmartixWindow
         dgMetalInvestigation.ItemsSource = demoData.GetMetalInvestigationView();
         dgMetalLaboratory.ItemsSource = demoData.GetMetalLaboratoryView();
         dgEcocatalystInvestigation.ItemsSource = demoData.GetEcocatalystView();
+        ccSoilCriteria.Content = demoData.GetExcavationInvestigationList().ToDictionary(x => x.Index);
 
         btnGeophysicsImportTemplate.Visibility = Visibility.Collapsed;
         btnExcavationImportTemplate.Visibility = Visibility.Collapsed;
@@ -90,6 +91,7 @@ public partial class SmartixWindow
 
         dgGeophysicsInvestigation.ItemsSource = groupedDataGeophysicsList;
         dgExcavationInvestigation.ItemsSource = seedDataList.GetExcavationInvestigationList();
+        ccSoilCriteria.Content = seedDataList.GetExcavationInvestigationList().ToDictionary(x => x.Index);
 
         var groupedDataMinerallist = new ListCollectionView(seedDataList.GetMineralInvestigationList());
         groupedDataMinerallist.GroupDescriptions.Add(new PropertyGroupDescription("Group"));
@@ -254,7 +256,7 @@ public partial class SmartixWindow
                 // SetGridResultVisibilty just above, so they must come after it.
                 if (showExcavationResult) gridExcavationResult.Visibility = Visibility.Visible;
                 else gridExcavationResult.Visibility = Visibility.Collapsed;
-                if (showEcocatWarningResult) warningExcavationResult.Visibility = Visibility.Visible;
+                if (!showExcavationResult) warningExcavationResult.Visibility = Visibility.Visible;
                 else warningExcavationResult.Visibility = Visibility.Collapsed;
 
                 if (metalPercent < 80)
