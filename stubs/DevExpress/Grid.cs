@@ -52,17 +52,21 @@ public class GridControl : ContentControl
             }
         };
         DataGrid.SelectionChanged += (sender, e) => SelectionChanged?.Invoke(this, new GridSelectionChangedEventArgs());
-        // A click anywhere in a row, a button included, makes that row the focused one.
+        // The focused row follows the current cell, and a click anywhere in a row, a button
+        // included, makes that row the focused one.
+        DataGrid.CurrentCellChanged += (sender, e) => FocusedItem = DataGrid.CurrentItem;
         DataGrid.PreviewMouseLeftButtonDown += (sender, e) =>
         {
             if (Ancestor<DataGridRow>(e.OriginalSource) is { } row)
             {
-                DataGrid.CurrentItem = row.Item;
+                FocusedItem = row.Item;
             }
         };
     }
 
     internal DataGrid DataGrid { get; } = new() { AutoGenerateColumns = false, CanUserAddRows = false };
+
+    internal object? FocusedItem { get; private set; }
 
     public ObservableCollection<GridColumn> Columns { get; } = new();
 
@@ -136,7 +140,7 @@ public class TableView
 
     public TableViewCommands Commands { get; }
 
-    public int FocusedRowHandle => Grid.DataGrid.CurrentItem == null ? -1 : Grid.DataGrid.Items.IndexOf(Grid.DataGrid.CurrentItem);
+    public int FocusedRowHandle => Grid.FocusedItem == null ? -1 : Grid.VisibleItems.IndexOf(Grid.FocusedItem);
 
     public event GridRowValidationEventHandler? ValidateRow;
     public event GridValidateRowDeletionEventHandler? ValidateRowDeletion;
@@ -151,6 +155,8 @@ public class TableView
     {
         var dataGrid = Grid.DataGrid;
         dataGrid.CanUserAddRows = true;
+        dataGrid.ScrollIntoView(CollectionView.NewItemPlaceholder);
+        dataGrid.UpdateLayout();
         if (dataGrid.Columns.Count > 0)
         {
             dataGrid.CurrentCell = new DataGridCellInfo(CollectionView.NewItemPlaceholder, dataGrid.Columns[0]);

@@ -29,13 +29,7 @@ public class ScriptTests : IDisposable
         using var context = db.NewContext();
         var list = new SeedDataList(context, siteId);
         edit?.Invoke(list);
-        var data = list.GetMineralInvestigationList().ToList();
-        data.AddRange(list.GetMineralLaboratoryList());
-        data.AddRange(list.GetGeophysicsInvestigationList());
-        data.AddRange(list.GetMetalInvestigationList());
-        data.AddRange(list.GetMetalLaboratoryList());
-        data.AddRange(list.GetExcavationInvestigationList());
-        data.AddRange(list.GetEcocatalystLaboratoryList());
+        var data = WorkbookTests.SiteInputs(list);
 
         var run = Guid.NewGuid().ToString("N");
         var input = Path.Combine(db.Folder, "Files", $"input_{run}.xlsx");

@@ -19,7 +19,7 @@ public class WorkbookTests : IDisposable
     private string FilePath(string name) => Path.Combine(_db.Folder, name);
 
     /// <summary>
-    /// The inputs of a site in the order the window's Export button gathers them.
+    /// The inputs of a site, gathered as the window's Export and Calculate buttons do.
     /// </summary>
     internal static List<DataModel> SiteInputs(SeedDataList list)
     {
