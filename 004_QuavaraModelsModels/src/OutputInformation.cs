@@ -31,7 +31,7 @@ namespace Quavara.Models.Models
 			#region Geophysics
 			// The name "GPR" is the lookup key; the display text can differ from it without
 			// affecting matching.
-			_list.Add(OutputInformationModel.Create(ModuleType.Geophysics, "GPR", "GRP : Ground penetrating radar (Profiling)", CST_GEOPHYSICS_COMMENT_GPR));
+			_list.Add(OutputInformationModel.Create(ModuleType.Geophysics, "GPR", "GPR : Ground penetrating radar (Profiling)", CST_GEOPHYSICS_COMMENT_GPR));
 			_list.Add(OutputInformationModel.Create(ModuleType.Geophysics, "ERT", "ERT : Electrical resistivity tomography (Profiling)", CST_GEOPHYSICS_COMMENT_ERT));
 			_list.Add(OutputInformationModel.Create(ModuleType.Geophysics, "IP", "IP : Induced polarization (Profiling)", CST_GEOPHYSICS_COMMENT_IP));
 			_list.Add(OutputInformationModel.Create(ModuleType.Geophysics, "SRT", "SRT : Seismic Refraction Tomography (Profiling)", CST_GEOPHYSICS_COMMENT_SRT));
@@ -89,8 +89,8 @@ namespace Quavara.Models.Models
 			_list.Add(OutputInformationModel.Create(ModuleType.Mineral, "Washing", "Washing", "Removing soluble pollutant(s)", "Pre-treatment"));
 
 			_list.Add(OutputInformationModel.Create(ModuleType.Mineral, "Cement", "Sustainable cement production", "Pozzolanic material activated by addition of lime", "Technology"));
-			_list.Add(OutputInformationModel.Create(ModuleType.Mineral, "Sub_base", "Sub-base in civil works", "Stabilization/immobilization of pollutants by high-temperature melting", "Technology"));
-			_list.Add(OutputInformationModel.Create(ModuleType.Mineral, "Thermal_plasma", "Thermal plasma + use as sub-base in civil works", "Stabilization/immobilization of pollutants", "Technology"));
+			_list.Add(OutputInformationModel.Create(ModuleType.Mineral, "Sub_base", "Sub-base in civil works", "Stabilization/immobilization of pollutants", "Technology"));
+			_list.Add(OutputInformationModel.Create(ModuleType.Mineral, "Thermal_plasma", "Thermal plasma + use as sub-base in civil works", "Stabilization/immobilization of pollutants by high-temperature melting", "Technology"));
 			_list.Add(OutputInformationModel.Create(ModuleType.Mineral, "Wet_curing", "Wet curing + use as sub-base in civil works", "Pre-hydration of swelling compounds", "Technology"));
 			_list.Add(OutputInformationModel.Create(ModuleType.Mineral, "Recycling_material", "Recycling / material recovery", "", "Technology"));
 			_list.Add(OutputInformationModel.Create(ModuleType.Mineral, "Soil_improvement", "Soil improvement", "Improvement of mechanical properties and pH by adding the material", "Technology"));

@@ -42,14 +42,13 @@ namespace Quavara.Models.Models
 		}
 
 		/// <summary>
-		/// Enumeration stops at the first null item, so items after it are left out, while Count,
-		/// the indexer and ToList still include them.
+		/// Enumeration skips null items, while Count, the indexer and ToList still include them.
 		/// </summary>
 		public IEnumerator<IOutputModel> GetEnumerator()
 		{
 			foreach (IOutputModel value in _collection)
 				if (value == null)
-					break;
+					continue;
 				else
 					yield return value;
 		}

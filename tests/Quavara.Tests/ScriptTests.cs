@@ -63,7 +63,7 @@ public class ScriptTests : IDisposable
 
         Assert.Equal(new[] { "GPR", "ERT", "IP", "SRT", "MASW", "EMI", "Mag" }, output.Geophysics.ToList().Select(x => x.Name));
         Assert.All(output.Geophysics.ToList(), x => Assert.InRange(double.Parse(x.Value, CultureInfo.CurrentCulture), 0, 1));
-        Assert.Equal("GRP : Ground penetrating radar (Profiling)", ((OutputModel)output.Geophysics[0]).DisplayName);
+        Assert.Equal("GPR : Ground penetrating radar (Profiling)", ((OutputModel)output.Geophysics[0]).DisplayName);
 
         var methods = output.Excavation.Cast<ExcavationOutputModel>().ToList();
         Assert.Equal(new[] { "hazardous", "hydraulicBreaker", "drainage", "digging", "ripping", "hammer", "blasting", "stability", "additionalFacilities" }, methods.Select(x => x.Name));
