@@ -72,8 +72,9 @@ public partial class App : Application
             .Build();
 
         // Migrations are applied before any window is built, so pages can assume the schema is
-        // current.
-        AppHost.Services.GetRequiredService<QuavaraContext>().Database.Migrate();
+        // current. The context is resolved in a scope so it is disposed once migrated.
+        using (var scope = AppHost.Services.CreateScope())
+            scope.ServiceProvider.GetRequiredService<QuavaraContext>().Database.Migrate();
     }
 
     public static IHost AppHost { get; private set; }

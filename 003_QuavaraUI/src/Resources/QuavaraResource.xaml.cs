@@ -419,9 +419,10 @@ public partial class QuavaraResource : ResourceDictionary
                 }
             }
 
-            // If no template was found the icon still has no ToolTip object, so this read can be
-            // null.
+            // If no template was found the icon still has no ToolTip object, so there is nothing
+            // to open.
             toolTip = fa.ToolTip as ToolTip;
+            if (toolTip == null) return;
 
             if (toolTip.IsOpen)
                 toolTip.IsOpen = false;

@@ -464,14 +464,14 @@ public partial class SmartixWindow
         tbExcavationRecommendation.Text = string.Empty;
         tbMineralRecommendation.Text = string.Empty;
         tbMetalRecommendation.Text = string.Empty;
-        tbExcavationRecommendation.Text = string.Empty;
+        tbEcocatalystRecommendation.Text = string.Empty;
         tbExcavationOverall.Text = string.Empty;
 
         tbGeophysicsSumRecommendation.Text = string.Empty;
         tbExcavationSumRecommendation.Text = string.Empty;
         tbMineralSumRecommendation.Text = string.Empty;
         tbMetalSumRecommendation.Text = string.Empty;
-        tbExcavationSumRecommendation.Text = string.Empty;
+        tbEcocatalystSumRecommendation.Text = string.Empty;
 
         UnloadResult();
         SetGridResultVisibilty(Visibility.Collapsed);
@@ -608,8 +608,9 @@ public partial class SmartixWindow
 
         // If the deleted site was the open one, the input and result tabs are locked and focus
         // returns to the site list.
-        if (grid.SelectedItem is Site selectedSite && selectedSite.Id == site.Id)
+        if (_site != null && _site.Id == site.Id)
         {
+            _site = null;
             tiSite.IsEnabled = true;
             tiInputData.IsEnabled = false;
             tiResults.IsEnabled = false;
