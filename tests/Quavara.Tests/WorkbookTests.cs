@@ -175,6 +175,16 @@ public class WorkbookTests : IDisposable
     }
 
     [Fact]
+    public void TemplateFreeTextWithoutADropdownIsKeptAsWritten()
+    {
+        var file = Template((_, mineral) => mineral.Cell("D9").Value = "about 200 t");
+
+        using var import = new TemplateImport(file, new Site());
+
+        Assert.Equal("about 200 t", import.ImportMineral().Single(x => x.Index == 3002).Text);
+    }
+
+    [Fact]
     public void TemplateWithAWrongLabelReportsItMissing()
     {
         var file = Template((geophysic, _) => geophysic.Cell("A8").Value = "Q12");

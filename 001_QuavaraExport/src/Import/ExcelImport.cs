@@ -36,9 +36,9 @@ namespace Quavara.Export.Import
                 throw new FileNotFoundException($"File : {fileName} not found");
             }
 
-            // The workbook is opened here and not disposed by this class; all reading happens
-            // within the constructor.
-            var workbook = new XLWorkbook(fileName);
+            // All reading happens within the constructor, so the workbook is released when it
+            // ends.
+            using var workbook = new XLWorkbook(fileName);
 
             // The format check runs before any reading, so a wrong file throws before anything
             // lands in _errors.

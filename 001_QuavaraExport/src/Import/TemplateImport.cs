@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace Quavara.Export.Import
 {
-    public class TemplateImport
+    public class TemplateImport : IDisposable
     {
         protected Site _site;
         protected List<Value> _values;
@@ -63,6 +63,14 @@ namespace Quavara.Export.Import
         }
 
 
+
+        /// <summary>
+        /// Releases the workbook that the Import methods read.
+        /// </summary>
+        public void Dispose()
+        {
+            _xlWorkbook.Dispose();
+        }
 
         /// <summary>
         /// is the import completed
@@ -233,10 +241,13 @@ namespace Quavara.Export.Import
                 IXLCell valueCell = propertyCell.CellRight(valueStepColumn);
                 if (valueCell.Value.IsBlank == false)
                 {
+                    // GetDataValidation creates an any-value rule on a cell without one, so whether
+                    // the cell had a rule is taken before it is called.
+                    bool hasDataValidation = valueCell.HasDataValidation;
                     IXLDataValidation? dataValidation = valueCell.GetDataValidation();
                     dataValidation = valueCell.GetDataValidation();
                     dataValidation = valueCell.GetDataValidation();
-                    if (dataValidation != null)
+                    if (hasDataValidation)
                     {
                         // List and any-value cells hold the display text shown in the workbook's
                         // dropdown, so text is mapped back through the tool sheet. A text not

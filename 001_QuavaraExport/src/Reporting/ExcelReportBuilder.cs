@@ -308,7 +308,7 @@ namespace Quavara.Export.Reporting
             ;
             // Which label applies depends on the code in list[7]. For example "2" with list[7] =
             // "1" gives "35-55". Any other pairing, including list[7] being null or "100", falls
-            // to the last arm instead of throwing.
+            // to the last arm, which leaves the cell blank instead of throwing.
             ws.Cell(15, 3).Value =
                 list[8].Value switch
                 {
@@ -322,7 +322,7 @@ namespace Quavara.Export.Reporting
                     "2" when list[7].Value == "1" => "35-55",
                     "3" when list[7].Value == "1" => "55-70",
                     "4" when list[7].Value == "1" => "≥70",
-                    _ => "toto"
+                    _ => ""
                 }
             ;
             ws.Cell(16, 3).Value =

@@ -971,7 +971,7 @@ public partial class SmartixWindow
     {
         try
         {
-            var import = ImportFromFile();
+            using var import = ImportFromFile();
             if (import != null)
             {
                 cnvSpinner.Visibility = Visibility.Visible;
@@ -1006,7 +1006,7 @@ public partial class SmartixWindow
     {
         try
         {
-            var import = ImportFromFile();
+            using var import = ImportFromFile();
             if (import != null)
             {
                 cnvSpinner.Visibility = Visibility.Visible;
@@ -1041,7 +1041,7 @@ public partial class SmartixWindow
     {
         try
         {
-            var import = ImportFromFile();
+            using var import = ImportFromFile();
             if (import != null)
             {
                 cnvSpinner.Visibility = Visibility.Visible;
@@ -1079,7 +1079,7 @@ public partial class SmartixWindow
     {
         try
         {
-            var import = ImportFromFile();
+            using var import = ImportFromFile();
             if (import != null)
             {
                 cnvSpinner.Visibility = Visibility.Visible;
@@ -1115,7 +1115,7 @@ public partial class SmartixWindow
     {
         try
         {
-            var import = ImportFromFile();
+            using var import = ImportFromFile();
             if (import != null)
             {
                 cnvSpinner.Visibility = Visibility.Visible;
