@@ -1,19 +1,14 @@
 namespace Quavara.Models.Models
 {
 	/// <summary>
-	/// The five modules; the Investigation names of SeedDataList share the values of the short names.
+	/// The five modules.
 	/// </summary>
 	public enum ModuleType
 	{
 		Geophysics,
-		GeophysicsInvestigation = Geophysics,
 		Excavation,
-		ExcavationInvestigation = Excavation,
 		Mineral,
-		MineralInvestigation = Mineral,
 		Metal,
-		MetalInvestigation = Metal,
-		Ecocatalyst,
-		EcocatalystInvestigation = Ecocatalyst
+		Ecocatalyst
 	}
 }
