@@ -19,11 +19,6 @@ namespace Quavara.Export.Import
         protected Site _site;
         protected List<Value> _values;
         protected List<string> _errors;
-        /// <summary>
-        /// Answer sheets start their labels at row 2, but each reader sets its own start row, and
-        /// the site sheet starts at row 3, so this constant does not drive any of them.
-        /// </summary>
-        private const int _startRow = 2;
 
         public ExcelImport(string fileName)
         {
@@ -255,68 +250,66 @@ namespace Quavara.Export.Import
             var i = 2;
             if (IsPropertyAndDataPresent<string>(wsGeophysics.Cell(i++, 1), "Q1", out var q1))
             {
-                _values.Add(CreateValue(_site.Id, (int)Geophysics.availableSpace, q1));
+                _values.Add(CreateValue(_site.Id, (int)Geophysics.Q1, q1));
             }
 
             if (IsPropertyAndDataPresent<string>(wsGeophysics.Cell(i++, 1), "Q2", out var q2))
             {
-                _values.Add(CreateValue(_site.Id, (int)Geophysics.localBuildingSpace, q2));
+                _values.Add(CreateValue(_site.Id, (int)Geophysics.Q2, q2));
             }
 
             if (IsPropertyAndDataPresent<string>(wsGeophysics.Cell(i++, 1), "Q3", out var q3))
             {
-                _values.Add(new Value {Index = (int)Geophysics.numHillBuildingSpace, SiteId = _site.Id, Text = q3});
+                _values.Add(new Value {Index = (int)Geophysics.Q3, SiteId = _site.Id, Text = q3});
             }
 
             if (IsPropertyAndDataPresent<string>(wsGeophysics.Cell(i++, 1), "Q4", out var q4))
             {
-                _values.Add(CreateValue(_site.Id, (int)Geophysics.expandBuildingSpace, q4));
+                _values.Add(CreateValue(_site.Id, (int)Geophysics.Q4, q4));
             }
 
             if (IsPropertyAndDataPresent<string>(wsGeophysics.Cell(i++, 1), "Q5", out var q5))
             {
-                _values.Add(CreateValue(_site.Id, (int)Geophysics.flatSurface, q5));
+                _values.Add(CreateValue(_site.Id, (int)Geophysics.Q5, q5));
             }
 
             if (IsPropertyAndDataPresent<string>(wsGeophysics.Cell(i++, 1), "Q6", out var q6))
             {
-                _values.Add(CreateValue(_site.Id, (int)Geophysics.rockFaultArea, q6));
+                _values.Add(CreateValue(_site.Id, (int)Geophysics.Q6, q6));
             }
 
             if (IsPropertyAndDataPresent<string>(wsGeophysics.Cell(i++, 1), "Q7", out var q7))
             {
-                _values.Add(CreateValue(_site.Id, (int)Geophysics.exogenousLimit, q7));
+                _values.Add(CreateValue(_site.Id, (int)Geophysics.Q7, q7));
             }
 
             if (IsPropertyAndDataPresent<string>(wsGeophysics.Cell(i++, 1), "Q8", out var q8))
             {
-                _values.Add(CreateValue(_site.Id, (int)Geophysics.exogenousLess20, q8));
+                _values.Add(CreateValue(_site.Id, (int)Geophysics.Q8, q8));
             }
 
             if (IsPropertyAndDataPresent<string>(wsGeophysics.Cell(i++, 1), "Q9", out var q9))
             {
-                _values.Add(CreateValue(_site.Id, (int)Geophysics.commonPath, q9));
+                _values.Add(CreateValue(_site.Id, (int)Geophysics.Q9, q9));
             }
 
             if (IsPropertyAndDataPresent<string>(wsGeophysics.Cell(i++, 1), "Q10", out var q10))
             {
-                _values.Add(CreateValue(_site.Id, (int)Geophysics.heritageBuilding, q10));
+                _values.Add(CreateValue(_site.Id, (int)Geophysics.Q10, q10));
             }
 
             if (IsPropertyAndDataPresent<string>(wsGeophysics.Cell(i++, 1), "Q11", out var q11))
             {
-                _values.Add(CreateValue(_site.Id, (int)Geophysics.floodedRiver, q11));
+                _values.Add(CreateValue(_site.Id, (int)Geophysics.Q11, q11));
             }
         }
 
         private void ReadWorkSheetExcavation(IXLWorksheet wsExcavation)
         {
-            // Labels are matched exactly as written: "hazardous" on the sheet maps to the enum
-            // member spelled hazerdous.
             var i = 2;
-            if (IsPropertyAndDataPresent<string>(wsExcavation.Cell(i++, 1), "hazardous", out var hazerdous))
+            if (IsPropertyAndDataPresent<string>(wsExcavation.Cell(i++, 1), "hazardous", out var hazardous))
             {
-                _values.Add(CreateValue(_site.Id, (int)Excavation.hazerdous, hazerdous));
+                _values.Add(CreateValue(_site.Id, (int)Excavation.hazardous, hazardous));
             }
 
             if (IsPropertyAndDataPresent<string>(wsExcavation.Cell(i++, 1), "exogenousLess5", out var exogenousLess5))
@@ -521,11 +514,9 @@ namespace Quavara.Export.Import
                 _values.Add(CreateValue(_site.Id, (int)Metal.steel, steel));
             }
 
-            // Al_scrap is read into a variable named znscrap but stored under Metal.al_scrap; the
-            // stored index is what counts.
-            if (IsPropertyAndDataPresent<string>(wsMetal.Cell(i++, 1), "Al_scrap", out var znscrap))
+            if (IsPropertyAndDataPresent<string>(wsMetal.Cell(i++, 1), "Al_scrap", out var alScrap))
             {
-                _values.Add(CreateValue(_site.Id, (int)Metal.al_scrap, znscrap));
+                _values.Add(CreateValue(_site.Id, (int)Metal.al_scrap, alScrap));
             }
 
             if (IsPropertyAndDataPresent<string>(wsMetal.Cell(i++, 1), "Zn_scrap", out var Znscrap))

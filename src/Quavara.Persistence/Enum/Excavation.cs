@@ -5,7 +5,7 @@ namespace Quavara.Persistence.Enum;
 /// </summary>
 public enum Excavation
 {
-    hazerdous = 2001,
+    hazardous = 2001,
     exogenousLess5,
     gaz,
     slope,

@@ -5,15 +5,15 @@ namespace Quavara.Persistence.Enum;
 /// </summary>
 public enum Geophysics
 {
-    availableSpace = 1001,
-    localBuildingSpace,
-    numHillBuildingSpace,
-    expandBuildingSpace,
-    flatSurface,
-    rockFaultArea,
-    exogenousLimit,
-    exogenousLess20,
-    commonPath,
-    heritageBuilding,
-    floodedRiver
+    Q1 = 1001,
+    Q2,
+    Q3,
+    Q4,
+    Q5,
+    Q6,
+    Q7,
+    Q8,
+    Q9,
+    Q10,
+    Q11
 }
