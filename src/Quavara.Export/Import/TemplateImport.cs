@@ -15,8 +15,6 @@ namespace Quavara.Export.Import
         protected List<Value> _values;
         protected List<string> _errors;
 
-        const int _startRow = 2;
-
         private XLWorkbook _xlWorkbook;
 
         Dictionary<string, string> _toolDictionnary;
@@ -245,8 +243,6 @@ namespace Quavara.Export.Import
                     // the cell had a rule is taken before it is called.
                     bool hasDataValidation = valueCell.HasDataValidation;
                     IXLDataValidation? dataValidation = valueCell.GetDataValidation();
-                    dataValidation = valueCell.GetDataValidation();
-                    dataValidation = valueCell.GetDataValidation();
                     if (hasDataValidation)
                     {
                         // List and any-value cells hold the display text shown in the workbook's
@@ -418,52 +414,51 @@ namespace Quavara.Export.Import
         }
 
         /// <summary>
-        /// The first argument of Cell is the row, so the counter named col walks down column A from
-        /// row 3 (Name) to row 12 (EncodingDate). The label order in the template must match this
-        /// order.
+        /// The counter walks down column A from row 3 (Name) to row 12 (EncodingDate). The label
+        /// order in the template must match this order.
         /// </summary>
         private void ReadWorkSheetSite(IXLWorksheet wsSite)
         {
-            int col = 3;
-            if (Validate<string>(wsSite.Cell(col++, 1), "Name", out string name))
+            int row = 3;
+            if (Validate<string>(wsSite.Cell(row++, 1), "Name", out string name))
             {
                 _site.Name = name;
             }
-            if (Validate<string>(wsSite.Cell(col++, 1), "Address", out string address))
+            if (Validate<string>(wsSite.Cell(row++, 1), "Address", out string address))
             {
                 _site.Address = address;
             }
-            if (Validate<string>(wsSite.Cell(col++, 1), "Number", out string number))
+            if (Validate<string>(wsSite.Cell(row++, 1), "Number", out string number))
             {
                 _site.Number = number;
             }
-            if (Validate<string>(wsSite.Cell(col++, 1), "PostCode", out string postCode))
+            if (Validate<string>(wsSite.Cell(row++, 1), "PostCode", out string postCode))
             {
                 _site.PostCode = postCode;
             }
-            if (Validate<string>(wsSite.Cell(col++, 1), "City", out string city))
+            if (Validate<string>(wsSite.Cell(row++, 1), "City", out string city))
             {
                 _site.City = city;
             }
-            if (Validate<string>(wsSite.Cell(col++, 1), "DepositName", out string deposit))
+            if (Validate<string>(wsSite.Cell(row++, 1), "DepositName", out string deposit))
             {
                 _site.DepositName = deposit;
             }
             // A non-numeric DepositNumber or an unparsable date throws from ConvertValue rather
             // than being logged.
-            if (Validate<int>(wsSite.Cell(col++, 1), "DepositNumber", out int depositNumber))
+            if (Validate<int>(wsSite.Cell(row++, 1), "DepositNumber", out int depositNumber))
             {
                 _site.DepositNumber = depositNumber;
             }
-            if (Validate<DateTime>(wsSite.Cell(col++, 1), "LastEncodingDate", out DateTime lastEncodingDate))
+            if (Validate<DateTime>(wsSite.Cell(row++, 1), "LastEncodingDate", out DateTime lastEncodingDate))
             {
                 _site.LastEncodingDate = lastEncodingDate;
             }
-            if (Validate<string>(wsSite.Cell(col++, 1), "EncoderName", out string encoderName))
+            if (Validate<string>(wsSite.Cell(row++, 1), "EncoderName", out string encoderName))
             {
                 _site.EncoderName = encoderName;
             }
-            if (Validate<DateTime>(wsSite.Cell(col++, 1), "EncodingDate", out DateTime encodingDate))
+            if (Validate<DateTime>(wsSite.Cell(row++, 1), "EncodingDate", out DateTime encodingDate))
             {
                 _site.EncodingDate = encodingDate;
             }
@@ -534,50 +529,49 @@ namespace Quavara.Export.Import
         private List<Value> ReadWorkSheetGeophysics(IXLWorksheet wsGeophysics)
         {
             List<Value> geoValues = new List<Value>();
-            int col = 7;
-            int steprow = 1;
-            //Geo1
-            if (Validate(wsGeophysics.Cell(col++, steprow), "Q1", out string? geo1, ImportValidator.Bool))
+            int row = 7;
+            int column = 1;
+            if (Validate(wsGeophysics.Cell(row++, column), "Q1", out string? geo1, ImportValidator.Bool))
             {
                 geoValues.Add(CreateValue(_site.Id, 1001, geo1));
             }
-            if (Validate(wsGeophysics.Cell(col++, steprow), "Q2", out string? geo2, ImportValidator.Bool))
+            if (Validate(wsGeophysics.Cell(row++, column), "Q2", out string? geo2, ImportValidator.Bool))
             {
                 geoValues.Add(CreateValue(_site.Id, 1002, geo2));
             }
-            if (Validate(wsGeophysics.Cell(col++, steprow), "Q3", out string? geo3, ImportValidator.Bool))
+            if (Validate(wsGeophysics.Cell(row++, column), "Q3", out string? geo3, ImportValidator.Bool))
             {
                 geoValues.Add(CreateValue(_site.Id, 1003, geo3));
             }
-            if (Validate(wsGeophysics.Cell(col++, steprow), "Q4", out string? geo4, ImportValidator.Bool))
+            if (Validate(wsGeophysics.Cell(row++, column), "Q4", out string? geo4, ImportValidator.Bool))
             {
                 geoValues.Add(CreateValue(_site.Id, 1004, geo4));
             }
-            if (Validate(wsGeophysics.Cell(col++, steprow), "Q5", out string? geo5, ImportValidator.Bool))
+            if (Validate(wsGeophysics.Cell(row++, column), "Q5", out string? geo5, ImportValidator.Bool))
             {
                 geoValues.Add(CreateValue(_site.Id, 1005, geo5));
             }
-            if (Validate(wsGeophysics.Cell(col++, steprow), "Q6", out string? geo6, ImportValidator.Bool))
+            if (Validate(wsGeophysics.Cell(row++, column), "Q6", out string? geo6, ImportValidator.Bool))
             {
                 geoValues.Add(CreateValue(_site.Id, 1006, geo6));
             }
-            if (Validate(wsGeophysics.Cell(col++, steprow), "Q7", out string? geo7, ImportValidator.Bool))
+            if (Validate(wsGeophysics.Cell(row++, column), "Q7", out string? geo7, ImportValidator.Bool))
             {
                 geoValues.Add(CreateValue(_site.Id, 1007, geo7));
             }
-            if (Validate(wsGeophysics.Cell(col++, steprow), "Q8", out string? geo8, ImportValidator.Bool))
+            if (Validate(wsGeophysics.Cell(row++, column), "Q8", out string? geo8, ImportValidator.Bool))
             {
                 geoValues.Add(CreateValue(_site.Id, 1008, geo8));
             }
-            if (Validate(wsGeophysics.Cell(col++, steprow), "Q9", out string? geo9, ImportValidator.Bool))
+            if (Validate(wsGeophysics.Cell(row++, column), "Q9", out string? geo9, ImportValidator.Bool))
             {
                 geoValues.Add(CreateValue(_site.Id, 1009, geo9));
             }
-            if (Validate(wsGeophysics.Cell(col++, steprow), "Q10", out string? geo10, ImportValidator.Bool))
+            if (Validate(wsGeophysics.Cell(row++, column), "Q10", out string? geo10, ImportValidator.Bool))
             {
                 geoValues.Add(CreateValue(_site.Id, 1010, geo10));
             }
-            if (Validate(wsGeophysics.Cell(col++, steprow), "Q11", out string? geo11, ImportValidator.Bool))
+            if (Validate(wsGeophysics.Cell(row++, column), "Q11", out string? geo11, ImportValidator.Bool))
             {
                 geoValues.Add(CreateValue(_site.Id, 1011, geo11));
             }
@@ -591,53 +585,53 @@ namespace Quavara.Export.Import
         private List<Value> ReadWorkSheetExcavation(IXLWorksheet wsExcavation)
         {
             List<Value> valueLst = new List<Value>();
-            int col = 7;
-            int steprow = 1;
-            if (Validate(wsExcavation.Cell(col++, steprow), "E1", out string? text, ImportValidator.Bool))
+            int row = 7;
+            int column = 1;
+            if (Validate(wsExcavation.Cell(row++, column), "E1", out string? text, ImportValidator.Bool))
             {
                 valueLst.Add(CreateValue(_site.Id, 2001, text));
             }
-            if (Validate(wsExcavation.Cell(col++, steprow), "E2", out text, ImportValidator.ExogenousLess))
+            if (Validate(wsExcavation.Cell(row++, column), "E2", out text, ImportValidator.ExogenousLess))
             {
                 valueLst.Add(CreateValue(_site.Id, 2002, text));
             }
-            if (Validate(wsExcavation.Cell(col++, steprow), "E3", out text, ImportValidator.Bool))
+            if (Validate(wsExcavation.Cell(row++, column), "E3", out text, ImportValidator.Bool))
             {
                 valueLst.Add(CreateValue(_site.Id, 2003, text));
             }
-            if (Validate(wsExcavation.Cell(col++, steprow), "E4", out text, ImportValidator.Bool))
+            if (Validate(wsExcavation.Cell(row++, column), "E4", out text, ImportValidator.Bool))
             {
                 valueLst.Add(CreateValue(_site.Id, 2004, text));
             }
-            if (Validate(wsExcavation.Cell(col++, steprow), "E5", out text, ImportValidator.WaterTable))
+            if (Validate(wsExcavation.Cell(row++, column), "E5", out text, ImportValidator.WaterTable))
             {
                 valueLst.Add(CreateValue(_site.Id, 2005, text));
             }
-            if (Validate(wsExcavation.Cell(col++, steprow), "E6", out text, ImportValidator.Homogeneity))
+            if (Validate(wsExcavation.Cell(row++, column), "E6", out text, ImportValidator.Homogeneity))
             {
                 valueLst.Add(CreateValue(_site.Id, 2006, text));
             }
-            if (Validate(wsExcavation.Cell(col++, steprow), "E7", out text, ImportValidator.SoilType))
+            if (Validate(wsExcavation.Cell(row++, column), "E7", out text, ImportValidator.SoilType))
             {
                 valueLst.Add(CreateValue(_site.Id, 2007, text));
             }
-            if (Validate(wsExcavation.Cell(col++, steprow), "E8", out text, ImportValidator.Is50))
+            if (Validate(wsExcavation.Cell(row++, column), "E8", out text, ImportValidator.Is50))
             {
                 valueLst.Add(CreateValue(_site.Id, 2008, text));
             }
-            if (Validate(wsExcavation.Cell(col++, steprow), "E9", out text, ImportValidator.GsiRangeOver3))
+            if (Validate(wsExcavation.Cell(row++, column), "E9", out text, ImportValidator.GsiRangeOver3))
             {
                 valueLst.Add(CreateValue(_site.Id, 2009, text));
             }
-            if (Validate(wsExcavation.Cell(col++, steprow), "E10", out text, ImportValidator.HardMatOver50))
+            if (Validate(wsExcavation.Cell(row++, column), "E10", out text, ImportValidator.HardMatOver50))
             {
                 valueLst.Add(CreateValue(_site.Id, 2010, text));
             }
-            if (Validate(wsExcavation.Cell(col++, steprow), "E11", out text, ImportValidator.Osha))
+            if (Validate(wsExcavation.Cell(row++, column), "E11", out text, ImportValidator.Osha))
             {
                 valueLst.Add(CreateValue(_site.Id, 2011, text));
             }
-            if (Validate(wsExcavation.Cell(col++, steprow), "E12", out text, ImportValidator.Bool))
+            if (Validate(wsExcavation.Cell(row++, column), "E12", out text, ImportValidator.Bool))
             {
                 valueLst.Add(CreateValue(_site.Id, 2012, text));
             }
@@ -645,7 +639,7 @@ namespace Quavara.Export.Import
         }
 
         /// <summary>
-        /// Answers are in column D (step 3), and the extra col++ calls skip rows inside the block.
+        /// Answers are in column D (step 3), and the extra row++ calls skip rows inside the block.
         /// L1 is on row 7, L2 on 9, L3 on 11, then L4 to L7 on 14 to 17, L8 and L9 on 20 and 21,
         /// and L10 to L24 on 24 to 38. Adding a row to the template shifts every later label, and
         /// each one after it is then logged as missing.
@@ -653,105 +647,105 @@ namespace Quavara.Export.Import
         private List<Value> ReadWorkSheetMineral(IXLWorksheet wsMineral)
         {
             List<Value> valueLst = new List<Value>();
-            int col = 7;
-            if (Validate(wsMineral.Cell(col++, 1), "L1", out string? text, ImportValidator.Accessibility, 3))
+            int row = 7;
+            if (Validate(wsMineral.Cell(row++, 1), "L1", out string? text, ImportValidator.Accessibility, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3001, text));
             }
-            col++;
-            if (Validate(wsMineral.Cell(col++, 1), "L2", out text, ImportValidator.ApproximativeTonnage, 3))
+            row++;
+            if (Validate(wsMineral.Cell(row++, 1), "L2", out text, ImportValidator.ApproximativeTonnage, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3002, text));
             }
-            col++;
-            if (Validate(wsMineral.Cell(col++, 1), "L3", out text, ImportValidator.Hazardness, 3))
+            row++;
+            if (Validate(wsMineral.Cell(row++, 1), "L3", out text, ImportValidator.Hazardness, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3003, text));
             }
-            col++; col++;
-            if (Validate(wsMineral.Cell(col++, 1), "L4", out text, ImportValidator.Percent, 3))
+            row++; row++;
+            if (Validate(wsMineral.Cell(row++, 1), "L4", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3004, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L5", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L5", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3005, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L6", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L6", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3006, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L7", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L7", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3007, text));
             }
-            col++; col++;
-            if (Validate(wsMineral.Cell(col++, 1), "L8", out text, ImportValidator.Percent, 3))
+            row++; row++;
+            if (Validate(wsMineral.Cell(row++, 1), "L8", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3008, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L9", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L9", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3009, text));
             }
-            col++; col++;
-            if (Validate(wsMineral.Cell(col++, 1), "L10", out text, ImportValidator.Percent, 3))
+            row++; row++;
+            if (Validate(wsMineral.Cell(row++, 1), "L10", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3010, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L11", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L11", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3011, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L12", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L12", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3012, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L13", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L13", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3013, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L14", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L14", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3014, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L15", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L15", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3015, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L16", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L16", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3016, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L17", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L17", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3017, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L18", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L18", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3018, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L19", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L19", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3019, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L20", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L20", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3020, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L21", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L21", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3021, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L22", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L22", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3022, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L23", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L23", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3023, text));
             }
-            if (Validate(wsMineral.Cell(col++, 1), "L24", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMineral.Cell(row++, 1), "L24", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 3024, text));
             }
@@ -765,92 +759,92 @@ namespace Quavara.Export.Import
         private List<Value> ReadWorkSheetMetal(IXLWorksheet wsMetal)
         {
             List<Value> valueLst = new List<Value>();
-            int col = 8;
-            if (Validate(wsMetal.Cell(col++, 1), "T1", out string? text, ImportValidator.ApproximativeTonnage, 3))
+            int row = 8;
+            if (Validate(wsMetal.Cell(row++, 1), "T1", out string? text, ImportValidator.ApproximativeTonnage, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4001, text));
             }
-            col++;
-            if (Validate(wsMetal.Cell(col++, 1), "T2", out text, ImportValidator.Hazardness, 3))
+            row++;
+            if (Validate(wsMetal.Cell(row++, 1), "T2", out text, ImportValidator.Hazardness, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4002, text));
             }
-            col++; col++;
-            if (Validate(wsMetal.Cell(col++, 1), "T3", out text, ImportValidator.Percent, 3))
+            row++; row++;
+            if (Validate(wsMetal.Cell(row++, 1), "T3", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4003, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T4", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T4", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4004, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T5", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T5", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4005, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T6", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T6", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4006, text));
             }
-            col++; col++;
-            if (Validate(wsMetal.Cell(col++, 1), "T7", out text, ImportValidator.Percent, 3))
+            row++; row++;
+            if (Validate(wsMetal.Cell(row++, 1), "T7", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4007, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T8", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T8", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4008, text));
             }
-            col++; col++;
-            if (Validate(wsMetal.Cell(col++, 1), "T9", out text, ImportValidator.Percent, 3))
+            row++; row++;
+            if (Validate(wsMetal.Cell(row++, 1), "T9", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4009, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T10", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T10", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4010, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T11", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T11", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4011, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T12", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T12", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4012, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T13", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T13", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4013, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T14", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T14", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4014, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T15", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T15", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4015, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T16", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T16", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4016, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T17", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T17", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4017, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T18", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T18", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4018, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T19", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T19", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4019, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T20", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T20", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4020, text));
             }
-            if (Validate(wsMetal.Cell(col++, 1), "T21", out text, ImportValidator.Percent, 3))
+            if (Validate(wsMetal.Cell(row++, 1), "T21", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 4021, text));
             }
@@ -865,53 +859,53 @@ namespace Quavara.Export.Import
         private List<Value> ReadWorkSheetEcocatalyst(IXLWorksheet wsEcocatalyst)
         {
             List<Value> valueLst = new List<Value>();
-            int col = 6;
-            if (Validate(wsEcocatalyst.Cell(col++, 1), "C1", out string? text, ImportValidator.C1, 3))
+            int row = 6;
+            if (Validate(wsEcocatalyst.Cell(row++, 1), "C1", out string? text, ImportValidator.C1, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 5001, text));
             }
-            if (Validate(wsEcocatalyst.Cell(col++, 1), "C2", out text, ImportValidator.None, 3))
+            if (Validate(wsEcocatalyst.Cell(row++, 1), "C2", out text, ImportValidator.None, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 5002, text));
             }
-            col++; col++; col++;
-            if (Validate(wsEcocatalyst.Cell(col++, 1), "C3", out text, ImportValidator.None, 3))
+            row++; row++; row++;
+            if (Validate(wsEcocatalyst.Cell(row++, 1), "C3", out text, ImportValidator.None, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 5003, text));
             }
-            if (Validate(wsEcocatalyst.Cell(col++, 1), "C4", out text, ImportValidator.Percent, 3))
+            if (Validate(wsEcocatalyst.Cell(row++, 1), "C4", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 5004, text));
             }
-            if (Validate(wsEcocatalyst.Cell(col++, 1), "C5", out text, ImportValidator.Percent, 3))
+            if (Validate(wsEcocatalyst.Cell(row++, 1), "C5", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 5005, text));
             }
-            if (Validate(wsEcocatalyst.Cell(col++, 1), "C6", out text, ImportValidator.Percent, 3))
+            if (Validate(wsEcocatalyst.Cell(row++, 1), "C6", out text, ImportValidator.Percent, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 5006, text));
             }
-            if (Validate(wsEcocatalyst.Cell(col++, 1), "C7", out text, ImportValidator.C7, 3))
+            if (Validate(wsEcocatalyst.Cell(row++, 1), "C7", out text, ImportValidator.C7, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 5007, text));
             }
-            if (Validate(wsEcocatalyst.Cell(col++, 1), "C8", out text, ImportValidator.C8, 3))
+            if (Validate(wsEcocatalyst.Cell(row++, 1), "C8", out text, ImportValidator.C8, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 5008, text));
             }
-            if (Validate(wsEcocatalyst.Cell(col++, 1), "C9", out text, ImportValidator.C9, 3))
+            if (Validate(wsEcocatalyst.Cell(row++, 1), "C9", out text, ImportValidator.C9, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 5009, text));
             }
-            if (Validate(wsEcocatalyst.Cell(col++, 1), "C10", out text, ImportValidator.C10, 3))
+            if (Validate(wsEcocatalyst.Cell(row++, 1), "C10", out text, ImportValidator.C10, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 5010, text));
             }
-            if (Validate(wsEcocatalyst.Cell(col++, 1), "C11", out text, ImportValidator.C11, 3))
+            if (Validate(wsEcocatalyst.Cell(row++, 1), "C11", out text, ImportValidator.C11, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 5011, text));
             }
-            if (Validate(wsEcocatalyst.Cell(col++, 1), "C12", out text, ImportValidator.C12, 3))
+            if (Validate(wsEcocatalyst.Cell(row++, 1), "C12", out text, ImportValidator.C12, 3))
             {
                 valueLst.Add(CreateValue(_site.Id, 5012, text));
             }
