@@ -1,5 +1,4 @@
 using ClosedXML.Excel;
-using Quavara.Models.Interface;
 using Quavara.Models.Models;
 
 namespace Quavara.Export.Export
@@ -42,7 +41,7 @@ namespace Quavara.Export.Export
         private static OutputModelCollection Read(XLWorkbook workbook, string sheet, ModuleType module)
         {
             var ws = workbook.Worksheet(sheet);
-            var outputs = ReadRows(ws).Select(x => (IOutputModel)new OutputModel(x.Name, x.Value, module));
+            var outputs = ReadRows(ws).Select(x => new OutputModel(x.Name, x.Value, module));
             return new OutputModelCollection(outputs) { Recommendation = ws.Cell("B1").Value.ToString() };
         }
 
@@ -55,7 +54,7 @@ namespace Quavara.Export.Export
             string Find(string key) => rows.First(x => x.Name.Equals(key, StringComparison.OrdinalIgnoreCase)).Value;
 
             var methods = rows.Where(x => !x.Name.EndsWith("Cost") && !x.Name.EndsWith("Compl"));
-            var outputs = methods.Select(x => (IOutputModel)new ExcavationOutputModel(x.Name, x.Value, Find(x.Name + "Cost"), Find(x.Name + "Compl"), recommendation));
+            var outputs = methods.Select(x => new ExcavationOutputModel(x.Name, x.Value, Find(x.Name + "Cost"), Find(x.Name + "Compl"), recommendation));
             return new OutputModelCollection(outputs) { Recommendation = recommendation };
         }
     }

@@ -1,5 +1,4 @@
 using ClosedXML.Excel;
-using Quavara.Export;
 using Quavara.Models.Models;
 using Quavara.Persistence.Entities;
 
@@ -80,8 +79,7 @@ namespace Quavara.Export.Reporting
             index = 0;
             foreach (var output in outputData)
             {
-                // Each entry must be an OutputModel, or the cast throws InvalidCastException.
-                ws.Cell($"C{21 + index}").Value = ((OutputModel)output).Value;
+                ws.Cell($"C{21 + index}").Value = output.Value;
                 index++;
             }
 
