@@ -123,54 +123,49 @@ public partial class SmartixWindow
     private async void btnCalculateResult_Click(object sender, RoutedEventArgs e)
     {
         cnvSpinner.Visibility = Visibility.Visible;
-        List<DataModel> dataModelExcavation = null;
 
         var dataModels = dgMineralInvestigation.ItemsSource?.Cast<DataModel>().ToList();
-        // This aliases the list built from the mineral investigation grid, so the AddRange calls
-        // below extend that same list. It does not touch the grid's source, because ToList made a
-        // new list.
-        dataModelExcavation = dataModels;
 
 
         // Items are appended in a fixed order: mineral investigation, mineral laboratory,
         // geophysics, then metal, excavation and ecocatalyst further down. ExcelInput receives
         // them in this sequence.
-        dataModelExcavation.AddRange(dgMineralLaboratory.ItemsSource.Cast<DataModel>());
-        dataModelExcavation.AddRange(dgGeophysicsInvestigation.ItemsSource.Cast<DataModel>());
+        dataModels.AddRange(dgMineralLaboratory.ItemsSource.Cast<DataModel>());
+        dataModels.AddRange(dgGeophysicsInvestigation.ItemsSource.Cast<DataModel>());
 
 
         var excavationDataModel =
             dgExcavationInvestigation.ItemsSource.Cast<DataModel>().ToList();
         // The excavation result is shown when at least one of these indexes has a non-empty value.
         // Index 2010 gets a default in OnValidateRow but is not part of this check.
-        var excavationCheck =
+        var exogenousLess5 =
             excavationDataModel.FirstOrDefault(x => x.Index == 2002);
 
-        var excavationCheckP =
+        var waterTable =
             excavationDataModel.FirstOrDefault(x => x.Index == 2005);
 
-        var excavationCheckC =
+        var homogeneity =
             excavationDataModel.FirstOrDefault(x => x.Index == 2006);
 
-        var excavationCheckG =
+        var soilType =
             excavationDataModel.FirstOrDefault(x => x.Index == 2007);
 
-        var excavationCheckG2 =
+        var is50 =
             excavationDataModel.FirstOrDefault(x => x.Index == 2008);
 
-        var excavationCheckG5 =
+        var gsiRange =
             excavationDataModel.FirstOrDefault(x => x.Index == 2009);
 
-        var excavationCheckG3 =
+        var osha =
             excavationDataModel.FirstOrDefault(x => x.Index == 2011);
 
         var showExcavationResult = false;
         // Each of these lookups must find its row; a grid lacking one of the indexes makes the
         // Value access fail before the script runs.
-        if (excavationCheck.Value == string.Empty && excavationCheckP.Value == string.Empty &&
-            excavationCheckC.Value == string.Empty && excavationCheckG.Value == string.Empty &&
-            excavationCheckG2.Value == string.Empty &&
-            excavationCheckG5.Value == string.Empty && excavationCheckG3.Value == string.Empty)
+        if (exogenousLess5.Value == string.Empty && waterTable.Value == string.Empty &&
+            homogeneity.Value == string.Empty && soilType.Value == string.Empty &&
+            is50.Value == string.Empty &&
+            gsiRange.Value == string.Empty && osha.Value == string.Empty)
             showExcavationResult = false;
         else
             showExcavationResult = true;
@@ -178,47 +173,47 @@ public partial class SmartixWindow
 
         var metalDataModel = dgMetalInvestigation.ItemsSource.Cast<DataModel>().ToList();
         metalDataModel.AddRange(dgMetalLaboratory.ItemsSource.Cast<DataModel>().ToList());
-        var metalIEmpty = metalDataModel.Count(x => x.Value == string.Empty);
+        var metalEmpty = metalDataModel.Count(x => x.Value == string.Empty);
         // This is the share of filled metal rows in percent. For example, 40 rows with 6 empty
         // give 100 - 6/40*100 = 85, which passes the 80 threshold used below. With zero rows the
         // float division yields NaN, and NaN < 80 is false, so the grid would be shown.
-        var metalPercent = 100 - ((float)metalIEmpty / metalDataModel.Count) * 100;
+        var metalPercent = 100 - ((float)metalEmpty / metalDataModel.Count) * 100;
 
         var mineralDataModel = dgMineralInvestigation.ItemsSource.Cast<DataModel>().ToList();
         mineralDataModel.AddRange(dgMineralLaboratory.ItemsSource.Cast<DataModel>().ToList());
-        var mineralIEmpty = mineralDataModel.Count(x => x.Value == string.Empty);
+        var mineralEmpty = mineralDataModel.Count(x => x.Value == string.Empty);
         // The same fill-rate rule applies to the mineral investigation and laboratory rows
         // together.
-        var mineralPercent = 100 - ((float)mineralIEmpty / mineralDataModel.Count) * 100;
+        var mineralPercent = 100 - ((float)mineralEmpty / mineralDataModel.Count) * 100;
 
         var ecocatalystDataModel = dgEcocatalystInvestigation.ItemsSource.Cast<DataModel>().ToList();
-        var ecocatalystPH = ecocatalystDataModel.FirstOrDefault(x => x.Index == 5003);
+        var znContent = ecocatalystDataModel.FirstOrDefault(x => x.Index == 5003);
 
         var showEcocatResult = false;
         // The ecocatalyst result is shown only when the row at index 5003 exists and holds a
         // value.
-        if (ecocatalystPH != null && ecocatalystPH.Value != string.Empty) showEcocatResult = true;
+        if (znContent != null && znContent.Value != string.Empty) showEcocatResult = true;
 
         var showEcocatWarningResult = false;
-        var ecocatalystNJ = ecocatalystDataModel.FirstOrDefault(x => x.Index == 5007);
-        var ecocatalystNK = ecocatalystDataModel.FirstOrDefault(x => x.Index == 5008);
-        var ecocatalystNL = ecocatalystDataModel.FirstOrDefault(x => x.Index == 5009);
-        var ecocatalystNM = ecocatalystDataModel.FirstOrDefault(x => x.Index == 5010);
-        var ecocatalystNN = ecocatalystDataModel.FirstOrDefault(x => x.Index == 5011);
-        var ecocatalystNO = ecocatalystDataModel.FirstOrDefault(x => x.Index == 5012);
+        var pHSoil = ecocatalystDataModel.FirstOrDefault(x => x.Index == 5007);
+        var cationExchange = ecocatalystDataModel.FirstOrDefault(x => x.Index == 5008);
+        var caCO3 = ecocatalystDataModel.FirstOrDefault(x => x.Index == 5009);
+        var phosphorus = ecocatalystDataModel.FirstOrDefault(x => x.Index == 5010);
+        var corgNtot = ecocatalystDataModel.FirstOrDefault(x => x.Index == 5011);
+        var elecCond = ecocatalystDataModel.FirstOrDefault(x => x.Index == 5012);
         // The warning is raised if any one of indexes 5007 to 5012 is empty. Each of these rows
         // must exist or the Value access throws.
-        if (ecocatalystNJ.Value == string.Empty ||
-            ecocatalystNK.Value == string.Empty ||
-            ecocatalystNL.Value == string.Empty ||
-            ecocatalystNM.Value == string.Empty ||
-            ecocatalystNN.Value == string.Empty ||
-            ecocatalystNO.Value == string.Empty) showEcocatWarningResult = true;
+        if (pHSoil.Value == string.Empty ||
+            cationExchange.Value == string.Empty ||
+            caCO3.Value == string.Empty ||
+            phosphorus.Value == string.Empty ||
+            corgNtot.Value == string.Empty ||
+            elecCond.Value == string.Empty) showEcocatWarningResult = true;
 
-        dataModelExcavation.AddRange(dgMetalInvestigation.ItemsSource.Cast<DataModel>());
-        dataModelExcavation.AddRange(dgMetalLaboratory.ItemsSource.Cast<DataModel>());
-        dataModelExcavation.AddRange(dgExcavationInvestigation.ItemsSource.Cast<DataModel>());
-        dataModelExcavation.AddRange(dgEcocatalystInvestigation.ItemsSource.Cast<DataModel>());
+        dataModels.AddRange(dgMetalInvestigation.ItemsSource.Cast<DataModel>());
+        dataModels.AddRange(dgMetalLaboratory.ItemsSource.Cast<DataModel>());
+        dataModels.AddRange(dgExcavationInvestigation.ItemsSource.Cast<DataModel>());
+        dataModels.AddRange(dgEcocatalystInvestigation.ItemsSource.Cast<DataModel>());
 
         // Ticks give the input, output and log files a shared suffix for each run, so runs do not
         // overwrite each other. The "Files" folder is resolved against the current working
@@ -236,7 +231,7 @@ public partial class SmartixWindow
 
         try
         {
-            var excelInput = new ExcelInput(dataModelExcavation);
+            var excelInput = new ExcelInput(dataModels);
             excelInput.GenerateFile(inputFilename);
 
 
@@ -322,11 +317,10 @@ public partial class SmartixWindow
                         if (float.TryParse(item.Value, out var result))
                         {
                             string intervalValue;
-                            var height = result;
                             // The fertility score is mapped to bands: [0,1) is Low, [1,2] is
                             // Medium and (2,3] is High. A negative value, a value above 3, or NaN
                             // throws, and the outer catch rethrows it out of the handler.
-                            switch (height)
+                            switch (result)
                             {
                                 case < 1 and >= 0:
                                     intervalValue = "Low";
@@ -648,22 +642,21 @@ public partial class SmartixWindow
         SiteDetails(sender, e.HitInfo.RowHandle);
     }
 
-    public void SiteDetails(object sender, int RawHandle)
+    public void SiteDetails(object sender, int rowHandle)
     {
         // The sender is expected to be a TableView; any other sender leaves view null and the Grid
         // access throws.
         var view = sender as DevExpress.Xpf.Grid.TableView;
-        var gRef = view.Grid as DevExpress.Xpf.Grid.GridControl;
+        var gRef = view.Grid;
 
         // Negative handles, such as a double-click on a header or the new-item row, are ignored.
-        if (gRef != null && RawHandle >= 0)
+        if (gRef != null && rowHandle >= 0)
         {
-            var theSelectedRowRef = gRef.VisibleItems[RawHandle];
+            var theSelectedRowRef = gRef.VisibleItems[rowHandle];
 
 
-            if (theSelectedRowRef is Site gridItem)
+            if (theSelectedRowRef is Site site)
             {
-                var site = gridItem as Site;
                 _site = site;
                 var siteId = site?.Id ?? default(Guid);
 
@@ -804,9 +797,9 @@ public partial class SmartixWindow
                 var mineralItem = item as DataModel;
                 if (sync.CanBeSync(mineralItem.OutputName))
                 {
-                    var digItem = dgMetalInvestigation.Items.Cast<DataModel>().FirstOrDefault(x =>
+                    var metalItem = dgMetalInvestigation.Items.Cast<DataModel>().FirstOrDefault(x =>
                         x.OutputName == sync.GetMetalProperty(mineralItem.OutputName));
-                    if (digItem != null) digItem.Value = mineralItem.Value;
+                    if (metalItem != null) metalItem.Value = mineralItem.Value;
                 }
             }
 
@@ -816,9 +809,9 @@ public partial class SmartixWindow
                 var mineralItem = item as DataModel;
                 if (sync.CanBeSync(mineralItem.OutputName))
                 {
-                    var digItem = dgMetalLaboratory.Items.Cast<DataModel>().FirstOrDefault(x =>
+                    var metalItem = dgMetalLaboratory.Items.Cast<DataModel>().FirstOrDefault(x =>
                         x.OutputName == sync.GetMetalProperty(mineralItem.OutputName));
-                    if (digItem != null) digItem.Value = mineralItem.Value;
+                    if (metalItem != null) metalItem.Value = mineralItem.Value;
                 }
             }
     }
@@ -832,24 +825,24 @@ public partial class SmartixWindow
         foreach (var item in dgMetalInvestigation.Items)
             if (item is DataModel)
             {
-                var mineralItem = item as DataModel;
-                if (sync.CanBeSync(mineralItem.OutputName))
+                var metalItem = item as DataModel;
+                if (sync.CanBeSync(metalItem.OutputName))
                 {
-                    var digItem = dgMineralInvestigation.Items.Cast<DataModel>().FirstOrDefault(x =>
-                        x.OutputName == sync.GetMineralProperty(mineralItem.OutputName));
-                    if (digItem != null) digItem.Value = mineralItem.Value;
+                    var mineralItem = dgMineralInvestigation.Items.Cast<DataModel>().FirstOrDefault(x =>
+                        x.OutputName == sync.GetMineralProperty(metalItem.OutputName));
+                    if (mineralItem != null) mineralItem.Value = metalItem.Value;
                 }
             }
 
         foreach (var item in dgMetalLaboratory.Items)
             if (item is DataModel)
             {
-                var mineralItem = item as DataModel;
-                if (sync.CanBeSync(mineralItem.OutputName))
+                var metalItem = item as DataModel;
+                if (sync.CanBeSync(metalItem.OutputName))
                 {
-                    var digItem = dgMineralLaboratory.Items.Cast<DataModel>().FirstOrDefault(x =>
-                        x.OutputName == sync.GetMineralProperty(mineralItem.OutputName));
-                    if (digItem != null) digItem.Value = mineralItem.Value;
+                    var mineralItem = dgMineralLaboratory.Items.Cast<DataModel>().FirstOrDefault(x =>
+                        x.OutputName == sync.GetMineralProperty(metalItem.OutputName));
+                    if (mineralItem != null) mineralItem.Value = metalItem.Value;
                 }
             }
     }
@@ -881,14 +874,14 @@ public partial class SmartixWindow
             var destination = SelectTargetFileDestination(fileName);
             if (string.IsNullOrEmpty(destination)) return;
 
-            var sites = new Dictionary<string, IEnumerable<DataModel>>();
-            sites.Add("Geophysics", dgGeophysicsInvestigation.ItemsSource.Cast<DataModel>());
-            sites.Add("Excavation", dgExcavationInvestigation.ItemsSource.Cast<DataModel>());
-            sites.Add("MineralInvestigation", dgMineralInvestigation.ItemsSource.Cast<DataModel>());
-            sites.Add("MineralLaboratory", dgMineralLaboratory.ItemsSource.Cast<DataModel>());
-            sites.Add("MetalInvestigation", dgMetalInvestigation.ItemsSource.Cast<DataModel>());
-            sites.Add("MetalLaboratory", dgMetalLaboratory.ItemsSource.Cast<DataModel>());
-            sites.Add("Ecocatalyst", dgEcocatalystInvestigation.ItemsSource.Cast<DataModel>());
+            var inputs = new Dictionary<string, IEnumerable<DataModel>>();
+            inputs.Add("Geophysics", dgGeophysicsInvestigation.ItemsSource.Cast<DataModel>());
+            inputs.Add("Excavation", dgExcavationInvestigation.ItemsSource.Cast<DataModel>());
+            inputs.Add("MineralInvestigation", dgMineralInvestigation.ItemsSource.Cast<DataModel>());
+            inputs.Add("MineralLaboratory", dgMineralLaboratory.ItemsSource.Cast<DataModel>());
+            inputs.Add("MetalInvestigation", dgMetalInvestigation.ItemsSource.Cast<DataModel>());
+            inputs.Add("MetalLaboratory", dgMetalLaboratory.ItemsSource.Cast<DataModel>());
+            inputs.Add("Ecocatalyst", dgEcocatalystInvestigation.ItemsSource.Cast<DataModel>());
 
             var output = new Dictionary<string, OutputModelCollection>();
             output.Add("Geophysics", excelOutput.Geophysics);
@@ -903,7 +896,7 @@ public partial class SmartixWindow
                 { { "Geophysics", tbGeophysicsRecommendation.Text } };
 
             var builder = new ExcelReportBuilder();
-            var data = builder.GenerateReport(_site, sites, output, recommendation);
+            var data = builder.GenerateReport(_site, inputs, output, recommendation);
 
             File.WriteAllBytes(destination, data);
         }
@@ -1119,23 +1112,17 @@ public partial class SmartixWindow
             if (import != null)
             {
                 cnvSpinner.Visibility = Visibility.Visible;
-                var stopwatch = Stopwatch.StartNew();
                 var values = import.ImportEcocatalyst();
-                var time = stopwatch.Elapsed;
                 if (import.IsComplete())
                 {
                     DeleteValues(dgEcocatalystInvestigation.Items);
-                    time = stopwatch.Elapsed;
                     ImportValue(values, dgEcocatalystInvestigation.Items);
-                    time = stopwatch.Elapsed;
                 }
                 else
                 {
                     _logger.Error("Error in ecocatalyst template : {Errors}", import.GetErrors());
                     MessageBox.Show(import.GetErrors());
                 }
-
-                stopwatch.Stop();
             }
         }
         catch (Exception ex)
