@@ -16,8 +16,8 @@ public class DataModelDb : DataModel
     private readonly Guid _siteId;
     private readonly QuavaraContext _context;
 
-    public DataModelDb(int index, string inputName, string outputName, ValueTypes valueType, string unit, string comment, string group, ModuleType module, CategoryType category, Guid siteId, QuavaraContext context, string? value, bool IsNonCoreData, bool required)
-        : base(index, inputName, outputName, value ?? FindValue(context, siteId, index)?.Text ?? string.Empty, valueType, unit, comment, group, module, category, required, IsNonCoreData)
+    public DataModelDb(int index, string inputName, string outputName, ValueTypes valueType, string unit, string comment, string group, ModuleType module, CategoryType category, Guid siteId, QuavaraContext context, string? value, bool isNonCoreData, bool required)
+        : base(index, inputName, outputName, value ?? FindValue(context, siteId, index)?.Text ?? string.Empty, valueType, unit, comment, group, module, category, required, isNonCoreData)
     {
         _siteId = siteId;
         _context = context;
