@@ -658,7 +658,7 @@ public partial class SmartixWindow
             if (theSelectedRowRef is Site site)
             {
                 _site = site;
-                var siteId = site?.Id ?? default(Guid);
+                var siteId = site.Id;
 
                 // Old results are cleared before the new site's lists load, so results from
                 // another site are never shown against this one.
